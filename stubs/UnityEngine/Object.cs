@@ -197,7 +197,7 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		internal Transform parent;
+		public Transform parent { get; internal set; }
 		internal List<Transform> children = new List<Transform>();
 		internal Vector3 localPosition;
 		public Vector3 eulerAngles;
