@@ -16,11 +16,12 @@ public class Play
 		Play play = new Play { Data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")) };
 		Directory.CreateDirectory(play.Data);
 		if (prefs != null) File.WriteAllText(Path.Combine(play.Data, "PlayerPrefs.txt"), prefs.Replace(";", "\n"));
-		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\" " + scene)
+		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "player.exe") + "\" " + scene)
 		{
 			UseShellExecute = false,
 			RedirectStandardInput = true,
 			RedirectStandardOutput = true,
+			RedirectStandardError = true,
 			StandardOutputEncoding = Encoding.UTF8,
 		};
 		start.EnvironmentVariables["GAME_DATA"] = play.Data;
@@ -28,7 +29,7 @@ public class Play
 		{
 			process.StandardInput.Write(commands.Replace(";", "\n") + "\nquit\n");
 			process.StandardInput.Close();
-			play.Output = process.StandardOutput.ReadToEnd();
+			play.Output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
 			process.WaitForExit();
 		}
 		return play;
@@ -38,6 +39,7 @@ public class Play
 	public string Screen(int n)
 	{
 		string[] parts = Output.Split(new[] { "> show\n" }, StringSplitOptions.None);
+		if (n >= parts.Length) throw new System.Exception("OUTPUT:" + Output);
 		string screen = parts[n];
 		int next = screen.IndexOf("\n> ");
 		return next < 0 ? screen : screen.Substring(0, next);
