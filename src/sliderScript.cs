@@ -168,11 +168,10 @@ public class sliderScript : MonoBehaviour {
 
 		checkCounter++;
 		checkCounter %= 60;
-		// Saved every 60 frames with G4, which keeps only four significant digits. For example,
-		// 123456 is saved as 1.235E+05, so the restored value can differ slightly.
+		// Saved every 60 frames with the round-trip format, so float.Parse reads back the same value.
 		if(checkCounter == 0){
 			//sliderの値を保存
-			PlayerPrefs.SetString ("slider", _slider.value.ToString ("G4"));
+			PlayerPrefs.SetString ("slider", _slider.value.ToString ("R"));
 		}
 
 		//倒したら

@@ -34,6 +34,15 @@ public class JobTests
 	}
 
 	[Fact]
+	public void SavedSliderComesBackUnchangedAfterAnotherScreen()
+	{
+		Play play = Play.Run("wait 0.1;tap enemy(Clone);wait 1;tap levelUp;wait 0.3;tap battle;wait 1;show",
+			"i:tutorial\t1;i:tekiNum\t10;s:player1damage\t2469120");
+		Assert.Contains("s:slider\t900544", play.Prefs);
+		Assert.Contains("BossSlider slider 900544/1024000", play.Screen(1));
+	}
+
+	[Fact]
 	public void DefeatAdvancesToTheNextEnemy()
 	{
 		Play play = Play.Run("tap c;wait 0.1;show;wait 3.6;show;wait 3;show",
