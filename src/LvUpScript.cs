@@ -199,7 +199,7 @@ public class LvUpScript : MonoBehaviour
 
         BigInteger cU = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", "" + kaihou[playerFlg - 1]));
 
-        if(cU < pexpSum)
+        if(cU <= pexpSum)
         {
             obj.GetComponent<SpriteRenderer>().color = new Color(0.8f, 0.8f, 0.8f, 1f);
             buttonObject = obj;

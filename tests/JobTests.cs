@@ -82,7 +82,7 @@ public class JobTests
 	[Fact]
 	public void LevelUpUnlocksAndLevelsUpWithEnoughExp()
 	{
-		Play play = Play.Run("tap levelUp;wait 0.3;show;tap lvup3;show;tap lvup1;show;tap lvup1;show", "i:tutorial\t1;s:expSum\t100");
+		Play play = Play.Run("tap levelUp;wait 0.3;show;tap lvup3;show;tap lvup1;show;tap lvup1;show", "i:tutorial\t1;s:expSum\t30");
 		Assert.Contains("exp1 \"開放に必要なEXP：15\"", play.Screen(1));
 		Assert.Matches("lvup1 sprite lvup1 at [^ ]*\n", play.Screen(1));
 		Assert.Matches("lvup3 sprite lvup3 at [^ ]* color \\(0.2,0.2,0.2,1\\)", play.Screen(1));
@@ -94,7 +94,7 @@ public class JobTests
 		Assert.Contains("lv1 \"Lv2\"", play.Screen(4));
 		Assert.Contains("attack1 \"攻撃力：43\"", play.Screen(4));
 		Assert.Contains("exp1 \"次のLvまで：17\"", play.Screen(4));
-		Assert.Contains("s:expSum\t70", play.Prefs);
+		Assert.Contains("s:expSum\t0\n", play.Prefs);
 	}
 
 	[Fact]

@@ -34,6 +34,10 @@ namespace System.Numerics
 
 		public static bool operator >(BigInteger a, BigInteger b) { return a.value > b.value; }
 
+		public static bool operator <=(BigInteger a, BigInteger b) { return a.value <= b.value; }
+
+		public static bool operator >=(BigInteger a, BigInteger b) { return a.value >= b.value; }
+
 		public override bool Equals(object obj) { return obj is BigInteger && ((BigInteger)obj).value == value; }
 
 		public override int GetHashCode() { return value.GetHashCode(); }
