@@ -135,10 +135,16 @@ public static class Program
 		return source;
 	}
 
+	static GameObject SpritePrefab(string name)
+	{
+		GameObject prefab = Prefab(name);
+		prefab.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+		return prefab;
+	}
+
 	static GameObject Effect(string name)
 	{
-		GameObject effect = Prefab(name);
-		effect.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+		GameObject effect = SpritePrefab(name);
 		effect.AddComponent<ParticleScript>();
 		return effect;
 	}
@@ -197,8 +203,8 @@ public static class Program
 			Component helper = helpers[i];
 			Set(helper, "effect", Effect("effect" + (i + 1)));
 			Set(helper, "chargeEffect", Effect("chargeEffect" + (i + 1)));
-			Set(helper, "shuriken", Prefab("shuriken"));
-			Set(helper, "robots", new[] { Prefab("robot1"), Prefab("robot2"), Prefab("robot3") });
+			Set(helper, "shuriken", SpritePrefab("shuriken"));
+			Set(helper, "robots", new[] { SpritePrefab("robot1"), SpritePrefab("robot2"), SpritePrefab("robot3") });
 			Set(helper, "robotSound", new AudioClip("se_robot"));
 			Set(helper, "exprosionSound", new AudioClip("se_explosion"));
 			Set(helper, "sanaeMiko", new Sprite("sanaeMiko"));
@@ -246,9 +252,7 @@ public static class Program
 		TutorialScript script = tutorial.AddComponent<TutorialScript>();
 		script.fukidasi = fukidasi;
 		script.menu = menu;
-		GameObject enemy = Prefab("enemy(1)");
-		enemy.AddComponent<SpriteRenderer>().sprite = new Sprite("enemy0");
-		Make("TekiInstance", 4, 0).AddComponent<TekiInstanceScript>().enemyObject = enemy;
+		Make("TekiInstance", 4, 0).AddComponent<TekiInstanceScript>().enemyObject = SpritePrefab("enemy(1)");
 	}
 
 	static readonly string[] names = { "早苗", "静葉", "穣子", "雛", "にとり", "椛", "文", "神奈子", "諏訪子", "魔理沙" };

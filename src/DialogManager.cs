@@ -47,6 +47,7 @@ public class DialogManager : MonoBehaviour {
 		//ボタンはタップ判定(Collider2D)のない画面外に置く
 		dialog.transform.position = new Vector2 (0, -100);
 		dialog.AddComponent<Text> ().text = message;
+		print ("dialog: " + message.Replace ("\n", " "));
 		AddButton (dialog, "yesButton", yesLabel, 0, callback, true);
 		if (select) {
 			AddButton (dialog, "noButton", noLabel, 1, callback, false);
