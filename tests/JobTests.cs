@@ -24,9 +24,10 @@ public class JobTests
 	[Fact]
 	public void TappingTheEnemyDamagesItAndTheSliderComesBack()
 	{
-		Play play = Play.Run("wait 0.1;tap bai;tap enemy(Clone);show",
+		Play play = Play.Run("wait 0.1;wait x;tap bai;tap enemy(Clone);show",
 			"i:tutorial\t1;i:tekiNum\t10;s:player1damage\t2469120");
 		Assert.Contains("no active object: bai", play.Output);
+		Assert.Contains("not a number of seconds: x", play.Output);
 		Assert.Contains("sound: se_hit", play.Output);
 		Assert.Contains("BossSlider slider 900544/1024000", play.Screen(1));
 		Assert.Contains("\"12万3456\"", play.Screen(1));
