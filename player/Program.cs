@@ -203,17 +203,18 @@ public static class Program
 			Component helper = helpers[i];
 			Set(helper, "effect", Effect("effect" + (i + 1)));
 			Set(helper, "chargeEffect", Effect("chargeEffect" + (i + 1)));
-			Set(helper, "shuriken", SpritePrefab("shuriken"));
-			Set(helper, "robots", new[] { SpritePrefab("robot1"), SpritePrefab("robot2"), SpritePrefab("robot3") });
-			Set(helper, "robotSound", new AudioClip("se_robot"));
-			Set(helper, "exprosionSound", new AudioClip("se_explosion"));
-			Set(helper, "sanaeMiko", new Sprite("sanaeMiko"));
 			Set(helper, "bossSlider", bossSlider);
 			Set(helper, "areaTopLeft", topLeft);
 			Set(helper, "areaBottomRight", bottomLeft);
 			Set(helper, "font", font);
 			Set(helper, "canvasObject", damageCanvas);
 		}
+		((p1Script)helpers[0]).sanaeMiko = new Sprite("sanaeMiko");
+		p5Script robotHelper = (p5Script)helpers[4];
+		robotHelper.robots = new[] { SpritePrefab("robot1"), SpritePrefab("robot2"), SpritePrefab("robot3") };
+		robotHelper.robotSound = new AudioClip("se_robot");
+		robotHelper.exprosionSound = new AudioClip("se_explosion");
+		((p10Script)helpers[9]).shuriken = SpritePrefab("shuriken");
 
 		GameObject enemy = Prefab("enemy");
 		enemy.AddComponent<SpriteRenderer>();
