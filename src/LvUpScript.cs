@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Numerics;
+using BigInteger = System.Numerics.BigInteger;
 using UnityEngine.UI;
 
 public class LvUpScript : MonoBehaviour

@@ -41,6 +41,7 @@ public class TransitionScript : MonoBehaviour {
                             {
                                 GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
                             }
+                            transionFlg = false;
                             FadeManager.Instance.LoadLevel("mainScene", 0.25f, Color.black);
                         }
                     }
@@ -53,6 +54,7 @@ public class TransitionScript : MonoBehaviour {
                             {
                                 GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
                             }
+                            transionFlg = false;
                             FadeManager.Instance.LoadLevel("questScene", 0.25f, Color.black);
                         }
                     } 
@@ -109,6 +111,7 @@ public class TransitionScript : MonoBehaviour {
 
     IEnumerator loadlv(string sceneName)
     {
+        transionFlg = false;
         if(Application.loadedLevelName == "mainScene")
         {
             Application.CaptureScreenshot("image.png");

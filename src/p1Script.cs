@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using System.Numerics;
+using BigInteger = System.Numerics.BigInteger;
 using UnityEngine.UI;
 
 public class p1Script : MonoBehaviour {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Numerics;
+using BigInteger = System.Numerics.BigInteger;
 
 public class p6Script : MonoBehaviour {
     public GameObject effect, canvasObject;

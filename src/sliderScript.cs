@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Numerics;
+using BigInteger = System.Numerics.BigInteger;
 
 /// <summary>
 /// Boss enemy. Taps and helpers lower the slider, which is saved periodically. A defeat advances
