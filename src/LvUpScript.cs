@@ -65,12 +65,12 @@ public class LvUpScript : MonoBehaviour
 			}
 			else
 			{
-				BigInteger yU = new BigInteger(PlayerPrefs.GetString("player" + j + "damage", ""));
-				BigInteger zE = new BigInteger(PlayerPrefs.GetString("player" + j + "exp", ""));
+				BigInteger damage = new BigInteger(PlayerPrefs.GetString("player" + j + "damage", ""));
+				BigInteger exp = new BigInteger(PlayerPrefs.GetString("player" + j + "exp", ""));
 				
 				lvText[j - 1].text = "Lv" + PlayerPrefs.GetInt("player" + j + "lv", 0);
-				attackText[j - 1].text = "攻撃力：" + CookieCllikerScript.toJPUnit(yU);
-				expText[j - 1].text = "次のLvまで：" + CookieCllikerScript.toJPUnit(zE);
+				attackText[j - 1].text = "攻撃力：" + CookieCllikerScript.toJPUnit(damage);
+				expText[j - 1].text = "次のLvまで：" + CookieCllikerScript.toJPUnit(exp);
 			}
 		}
 
@@ -79,15 +79,15 @@ public class LvUpScript : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		BigInteger yE = new BigInteger(PlayerPrefs.GetString("expSum", "0"));
+		BigInteger expSum = new BigInteger(PlayerPrefs.GetString("expSum", "0"));
 
 		if(buttonObject == null)
 		{
 			for(int i = 1; i <= PLAYER10; i++)
 			{
-				BigInteger zE = new BigInteger(PlayerPrefs.GetString("player" + i + "exp", "" + kaihou[i - 1]));
+				BigInteger exp = new BigInteger(PlayerPrefs.GetString("player" + i + "exp", "" + kaihou[i - 1]));
 
-				if(zE > yE)
+				if(exp > expSum)
 				{
 					GameObject.Find("lvup" + i).GetComponent<SpriteRenderer>().color = new Color(0.2f, 0.2f, 0.2f, 1f);
 				}
@@ -109,43 +109,43 @@ public class LvUpScript : MonoBehaviour
 				
 				if(tapObject.name == "lvup" + PLAYER1)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER1);
+					KeikentiHantei(expSum, tapObject, PLAYER1);
 				}
 				else if(tapObject.name == "lvup" + PLAYER2)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER2);
+					KeikentiHantei(expSum, tapObject, PLAYER2);
 				}
 				else if(tapObject.name == "lvup" + PLAYER3)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER3);
+					KeikentiHantei(expSum, tapObject, PLAYER3);
 				}
 				else if(tapObject.name == "lvup" + PLAYER4)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER4);
+					KeikentiHantei(expSum, tapObject, PLAYER4);
 				}
 				else if(tapObject.name == "lvup" + PLAYER5)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER5);
+					KeikentiHantei(expSum, tapObject, PLAYER5);
 				}
 				else if(tapObject.name == "lvup" + PLAYER6)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER6);
+					KeikentiHantei(expSum, tapObject, PLAYER6);
 				}
 				else if(tapObject.name == "lvup" + PLAYER7)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER7);
+					KeikentiHantei(expSum, tapObject, PLAYER7);
 				}
 				else if(tapObject.name == "lvup" + PLAYER8)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER8);
+					KeikentiHantei(expSum, tapObject, PLAYER8);
 				}
 				else if(tapObject.name == "lvup" + PLAYER9)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER9);
+					KeikentiHantei(expSum, tapObject, PLAYER9);
 				}
 				else if(tapObject.name == "lvup" + PLAYER10)
 				{
-					KeikentiHantei(yE, tapObject, PLAYER10);
+					KeikentiHantei(expSum, tapObject, PLAYER10);
 				}
 			}
 		}
@@ -197,14 +197,14 @@ public class LvUpScript : MonoBehaviour
         }
 
 
-        BigInteger cU = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", "" + kaihou[playerFlg - 1]));
+        BigInteger needExp = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", "" + kaihou[playerFlg - 1]));
 
-        if(cU <= pexpSum)
+        if(needExp <= pexpSum)
         {
             obj.GetComponent<SpriteRenderer>().color = new Color(0.8f, 0.8f, 0.8f, 1f);
             buttonObject = obj;
 
-            PlayerPrefs.SetString("expSum", "" + (pexpSum - cU));
+            PlayerPrefs.SetString("expSum", "" + (pexpSum - needExp));
 
             if(PlayerPrefs.GetInt("bgmStop", 0) == 0)
             {
@@ -216,8 +216,8 @@ public class LvUpScript : MonoBehaviour
                 Instantiate(kaihouEffect, charas[playerFlg - 1].transform.position, Quaternion.identity);
 
                 PlayerPrefs.SetInt("nakama", PlayerPrefs.GetInt("nakama", 0) + 1);
-                Text pageText = GameObject.Find("nakama").GetComponent<Text>() as Text;
-                pageText.text = "仲間　" + PlayerPrefs.GetInt("nakama", 0) + "/10";
+                Text nakamaText = GameObject.Find("nakama").GetComponent<Text>();
+                nakamaText.text = "仲間　" + PlayerPrefs.GetInt("nakama", 0) + "/10";
                 
                 PlayerPrefs.SetString("player" + playerFlg + "damage", "" + power[playerFlg - 1]);
                 PlayerPrefs.SetString("player" + playerFlg + "exp", "" + kaihou[playerFlg - 1]);
@@ -237,7 +237,7 @@ public class LvUpScript : MonoBehaviour
                 
                 PlayerPrefs.SetInt("player" + playerFlg + "lv", PlayerPrefs.GetInt("player" + playerFlg + "lv", 0) + 1);
 
-                BigInteger alg = 0;
+                BigInteger damageUp = 0;
 
                 if(playerFlg == PLAYER1)
                 {
@@ -245,23 +245,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 20;
+                            damageUp += i + 20;
                         }
                         else
                         {
-                            alg += i;
+                            damageUp += i;
                         }
                     }
                 }
@@ -271,23 +271,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 275;
+                            damageUp += i + 275;
                         }
                         else
                         {
-                            alg += i + 30;
+                            damageUp += i + 30;
                         }
                     }
                 }
@@ -297,23 +297,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 2050;
+                            damageUp += i + 2050;
                         }
                         else
                         {
-                            alg += i + 342;
+                            damageUp += i + 342;
                         }
                     }
                 }
@@ -323,23 +323,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 13585;
+                            damageUp += i + 13585;
                         }
                         else
                         {
-                            alg += i + 2015;
+                            damageUp += i + 2015;
                         }
                     }
                 }
@@ -349,23 +349,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 110000;
+                            damageUp += i + 110000;
                         }
                         else
                         {
-                            alg += i + 23045;
+                            damageUp += i + 23045;
                         }
                     }
                 }
@@ -375,23 +375,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 1705698;
+                            damageUp += i + 1705698;
                         }
                         else
                         {
-                            alg += i + 315789;
+                            damageUp += i + 315789;
                         }
                     }
                 }
@@ -401,23 +401,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 20568745;
+                            damageUp += i + 20568745;
                         }
                         else
                         {
-                            alg += i + 4587456;
+                            damageUp += i + 4587456;
                         }
                     }
                 }
@@ -427,23 +427,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 401547896;
+                            damageUp += i + 401547896;
                         }
                         else
                         {
-                            alg += i + 105478965;
+                            damageUp += i + 105478965;
                         }
                     }
                 }
@@ -453,23 +453,23 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 14054789254;
+                            damageUp += i + 14054789254;
                         }
                         else
                         {
-                            alg += i + 3583652547;
+                            damageUp += i + 3583652547;
                         }
                     }
                 }
@@ -479,38 +479,38 @@ public class LvUpScript : MonoBehaviour
                     {
                         if(i % 1000 == 0)
                         {
-                            alg *= 100000000000;
+                            damageUp *= 100000000000;
                         }
                         else if(i % 500 == 0)
                         {
-                            alg *= 500000000;
+                            damageUp *= 500000000;
                         }
                         else if(i % 100 == 0)
                         {
-                            alg *= 100000;
+                            damageUp *= 100000;
                         }
                         else if(i % 10 == 0)
                         {
-                            alg += i + 708746985412;
+                            damageUp += i + 708746985412;
                         }
                         else
                         {
-                            alg += i + 143573654712;
+                            damageUp += i + 143573654712;
                         }
                     }
                 }
 
-                BigInteger blg = CookieCllikerScript.KeikentiryouUp(new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", "")));
+                BigInteger nextExp = CookieCllikerScript.KeikentiryouUp(new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", "")));
 
-                PlayerPrefs.SetString("player" + playerFlg + "damage", "" + (new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "damage", "")) + alg));
-                PlayerPrefs.SetString("player" + playerFlg + "exp", "" + blg);
+                PlayerPrefs.SetString("player" + playerFlg + "damage", "" + (new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "damage", "")) + damageUp));
+                PlayerPrefs.SetString("player" + playerFlg + "exp", "" + nextExp);
                 
-                BigInteger clg = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "damage", ""));
-                BigInteger dlg = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", ""));
+                BigInteger damage = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "damage", ""));
+                BigInteger exp = new BigInteger(PlayerPrefs.GetString("player" + playerFlg + "exp", ""));
 
                 lvText[playerFlg - 1].text = "Lv" + PlayerPrefs.GetInt("player" + playerFlg + "lv", 0);
-                attackText[playerFlg - 1].text = "攻撃力：" + CookieCllikerScript.toJPUnit(clg);
-                expText[playerFlg - 1].text = "次のLvまで：" + CookieCllikerScript.toJPUnit(dlg);
+                attackText[playerFlg - 1].text = "攻撃力：" + CookieCllikerScript.toJPUnit(damage);
+                expText[playerFlg - 1].text = "次のLvまで：" + CookieCllikerScript.toJPUnit(exp);
             }
 
         }
