@@ -3,27 +3,27 @@ using UnityEngine.SceneManagement;
 
 public class MainCharacetRenderScript : MonoBehaviour 
 {
-	GameObject y1;
-	GameObject y2;
-	GameObject y3;
-	GameObject y4;
-	GameObject y5;
-	GameObject y6;
-	GameObject y7;
-	GameObject y8;
-	GameObject y9;
-	GameObject y10;
+	GameObject player1;
+	GameObject player2;
+	GameObject player3;
+	GameObject player4;
+	GameObject player5;
+	GameObject player6;
+	GameObject player7;
+	GameObject player8;
+	GameObject player9;
+	GameObject player10;
 	
-	Vector2 y1t;
-	Vector2 y2t;
-	Vector2 y3t;
-	Vector2 y4t;
-	Vector2 y5t;
-	Vector2 y6t;
-	Vector2 y7t;
-	Vector2 y8t;
-	Vector2 y9t;
-	Vector2 y10t;
+	Vector2 player1def;
+	Vector2 player2def;
+	Vector2 player3def;
+	Vector2 player4def;
+	Vector2 player5def;
+	Vector2 player6def;
+	Vector2 player7def;
+	Vector2 player8def;
+	Vector2 player9def;
+	Vector2 player10def;
 
 	int checkCounter = -1;
 	
@@ -35,27 +35,27 @@ public class MainCharacetRenderScript : MonoBehaviour
 			Application.LoadLevel("TutorialScene");
 		}
 
-		y1 = GameObject.Find("p1");
-		y2 = GameObject.Find("p2");
-		y3 = GameObject.Find("p3");
-		y4 = GameObject.Find("p4");
-		y5 = GameObject.Find("p5");
-		y6 = GameObject.Find("p6");
-		y7 = GameObject.Find("p7");
-		y8 = GameObject.Find("p8");
-		y9 = GameObject.Find("p9");
-		y10 = GameObject.Find("p10");
+		player1 = GameObject.Find("p1");
+		player2 = GameObject.Find("p2");
+		player3 = GameObject.Find("p3");
+		player4 = GameObject.Find("p4");
+		player5 = GameObject.Find("p5");
+		player6 = GameObject.Find("p6");
+		player7 = GameObject.Find("p7");
+		player8 = GameObject.Find("p8");
+		player9 = GameObject.Find("p9");
+		player10 = GameObject.Find("p10");
 		
-		y1t = y1.transform.position;
-		y2t = y2.transform.position;
-		y3t = y3.transform.position;
-		y4t = y4.transform.position;
-		y5t = y5.transform.position;
-		y6t = y6.transform.position;
-		y7t = y7.transform.position;
-		y8t = y8.transform.position;
-		y9t = y9.transform.position;
-		y10t = y10.transform.position;
+		player1def = player1.transform.position;
+		player2def = player2.transform.position;
+		player3def = player3.transform.position;
+		player4def = player4.transform.position;
+		player5def = player5.transform.position;
+		player6def = player6.transform.position;
+		player7def = player7.transform.position;
+		player8def = player8.transform.position;
+		player9def = player9.transform.position;
+		player10def = player10.transform.position;
 	}
 
 	// Use this for initialization
@@ -72,55 +72,55 @@ public class MainCharacetRenderScript : MonoBehaviour
 
 		if(checkCounter == 0)
 		{
-			if(PlayerPrefs.GetInt("player1lv", 0) != 0 && !CommonScript.p1questFlg && !y1.activeSelf)
+			if(PlayerPrefs.GetInt("player1lv", 0) != 0 && !CommonScript.p1questFlg && !player1.activeSelf)
 			{
-				y1.SetActive(true);
-				y1.transform.position = y1t;
+				player1.SetActive(true);
+				player1.transform.position = player1def;
 			}
-			if(PlayerPrefs.GetInt("player2lv", 0) != 0 && !CommonScript.p2questFlg && !y2.activeSelf)
+			if(PlayerPrefs.GetInt("player2lv", 0) != 0 && !CommonScript.p2questFlg && !player2.activeSelf)
 			{
-				y2.SetActive(true);
-				y2.transform.position = y2t;
+				player2.SetActive(true);
+				player2.transform.position = player2def;
 			}
-			if(PlayerPrefs.GetInt("player3lv", 0) != 0 && !CommonScript.p3questFlg && !y3.activeSelf)
+			if(PlayerPrefs.GetInt("player3lv", 0) != 0 && !CommonScript.p3questFlg && !player3.activeSelf)
 			{
-				y3.SetActive(true);
-				y3.transform.position = y3t;
+				player3.SetActive(true);
+				player3.transform.position = player3def;
 			}
-			if(PlayerPrefs.GetInt("player4lv", 0) != 0 && !CommonScript.p4questFlg && !y4.activeSelf)
+			if(PlayerPrefs.GetInt("player4lv", 0) != 0 && !CommonScript.p4questFlg && !player4.activeSelf)
 			{
-				y4.SetActive(true);
-				y4.transform.position = y4t;
+				player4.SetActive(true);
+				player4.transform.position = player4def;
 			}
-			if(PlayerPrefs.GetInt("player5lv", 0) != 0 && !CommonScript.p5questFlg && !y5.activeSelf)
+			if(PlayerPrefs.GetInt("player5lv", 0) != 0 && !CommonScript.p5questFlg && !player5.activeSelf)
 			{
-				y5.SetActive(true);
-				y5.transform.position = y5t;
+				player5.SetActive(true);
+				player5.transform.position = player5def;
 			}
-			if(PlayerPrefs.GetInt("player6lv", 0) != 0 && !CommonScript.p6questFlg && !y6.activeSelf)
+			if(PlayerPrefs.GetInt("player6lv", 0) != 0 && !CommonScript.p6questFlg && !player6.activeSelf)
 			{
-				y6.SetActive(true);
-				y6.transform.position = y6t;
+				player6.SetActive(true);
+				player6.transform.position = player6def;
 			}
-			if(PlayerPrefs.GetInt("player7lv", 0) != 0 && !CommonScript.p7questFlg && !y7.activeSelf)
+			if(PlayerPrefs.GetInt("player7lv", 0) != 0 && !CommonScript.p7questFlg && !player7.activeSelf)
 			{
-				y7.SetActive(true);
-				y7.transform.position = y7t;
+				player7.SetActive(true);
+				player7.transform.position = player7def;
 			}
-			if(PlayerPrefs.GetInt("player8lv", 0) != 0 && !CommonScript.p8questFlg && !y8.activeSelf)
+			if(PlayerPrefs.GetInt("player8lv", 0) != 0 && !CommonScript.p8questFlg && !player8.activeSelf)
 			{
-				y8.SetActive(true);
-				y8.transform.position = y8t;
+				player8.SetActive(true);
+				player8.transform.position = player8def;
 			}
-			if(PlayerPrefs.GetInt("player9lv", 0) != 0 && !CommonScript.p9questFlg && !y9.activeSelf)
+			if(PlayerPrefs.GetInt("player9lv", 0) != 0 && !CommonScript.p9questFlg && !player9.activeSelf)
 			{
-				y9.SetActive(true);
-				y9.transform.position = y9t;
+				player9.SetActive(true);
+				player9.transform.position = player9def;
 			}
-			if(PlayerPrefs.GetInt("player10lv", 0) != 0 && !CommonScript.p10questFlg && !y10.activeSelf)
+			if(PlayerPrefs.GetInt("player10lv", 0) != 0 && !CommonScript.p10questFlg && !player10.activeSelf)
 			{
-				y10.SetActive(true);
-				y10.transform.position = y10t;
+				player10.SetActive(true);
+				player10.transform.position = player10def;
 			}
 			
 			
