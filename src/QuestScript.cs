@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class QuestScript : MonoBehaviour {
@@ -19,7 +18,6 @@ public class QuestScript : MonoBehaviour {
     private Vector2 questPlayerVecter;
     string[] p1kaiwaIn, p2kaiwaIn, p3kaiwaIn, p4kaiwaIn, p5kaiwaIn, p6kaiwaIn, p7kaiwaIn, p8kaiwaIn, p9kaiwaIn, p10kaiwaIn;
     private static bool create;
-    private static Dictionary<string, int> bk;
 
     void Start()
     {
@@ -79,7 +77,7 @@ public class QuestScript : MonoBehaviour {
 
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：30秒" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             , (result) =>
                             {
@@ -106,14 +104,14 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "静葉";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：1分" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％",(result) =>
                             {
                                 if (result)
                                 {
                                     questFlg = true;
                                     questPlayerVecter = new Vector2(obj.transform.position.x, obj.transform.position.y);
-                                    CommonScript.p2questFlg = true; ;
+                                    CommonScript.p2questFlg = true;
                                     Instantiate(iyadaCanvas);
                                     kaiwaText = GameObject.Find("kaiwa");
                                     kaiwaText.transform.position = new Vector2(playerObj.transform.position.x, playerObj.transform.position.y + 1);
@@ -132,7 +130,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "穣子";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：1分30秒" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -159,7 +157,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "雛";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：2分" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -186,7 +184,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "にとり";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：2分30秒" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -214,7 +212,7 @@ public class QuestScript : MonoBehaviour {
 
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：3分" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -241,7 +239,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "文";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：3分30秒" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -268,7 +266,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "神奈子";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：4分" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -295,7 +293,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "諏訪子";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：4分30秒" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -322,7 +320,7 @@ public class QuestScript : MonoBehaviour {
                         questPlayerName = "魔理沙";
                         DialogManager.Instance.ShowSelectDialog(questPlayerName + "でよろしいですか？" +
                             "\n修行時間：5分" +
-                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(questExp.ToString())) +
+                            "\n獲得経験値：" + CookieCllikerScript.toJPUnit(questExp) +
                             "\n成功率：80％"
                             ,(result) =>
                             {
@@ -439,7 +437,7 @@ public class QuestScript : MonoBehaviour {
         if(Random.Range(0f, 100f) < 85.0f)
         {
             PlayerPrefs.SetString("expSum", (new System.Numerics.BigInteger(PlayerPrefs.GetString("expSum", "0")) + qExp).ToString());
-            DialogManager.Instance.ShowSubmitDialog(qName + "の修行成功！\n" + CookieCllikerScript.toJPUnit(new System.Numerics.BigInteger(qExp.ToString())) + "EXP手に入れた！", (result) =>
+            DialogManager.Instance.ShowSubmitDialog(qName + "の修行成功！\n" + CookieCllikerScript.toJPUnit(qExp) + "EXP手に入れた！", (result) =>
             {
             });
         }
