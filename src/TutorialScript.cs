@@ -127,7 +127,7 @@ public class TutorialScript : MonoBehaviour {
 	IEnumerator tutorial()
 	{
 		yield return new WaitForSeconds(2f);
-		GameObject f = (GameObject)Instantiate (fukidasi);
+		GameObject f = Instantiate (fukidasi);
 		// Passing false keeps the bubble's local layout relative to the Canvas instead of
 		// preserving its world position.
 		f.transform.SetParent (GameObject.Find ("Canvas").transform, false);

@@ -73,7 +73,7 @@ public class p6Script : MonoBehaviour {
             damage1TextObject.transform.SetParent(canvasObject.transform, false);
             damage1TextObject.transform.position = new Vector3(Random.Range(areaTopLeft.position.x, areaBottomRight.position.x), Random.Range(areaBottomRight.position.y, areaTopLeft.position.y), areaBottomRight.position.z);
             damageText = damage1TextObject.GetComponent<Text>();
-            damageText.text = string.Empty + CookieCllikerScript.toJPUnit(playerAttackDamage);
+            damageText.text = CookieCllikerScript.toJPUnit(playerAttackDamage);
             damageText.font = this.font;
             damageText.rectTransform.sizeDelta = new Vector2(1000, 200);
             damageText.color = Color.white;

@@ -8,7 +8,7 @@ namespace GoogleMobileAds.Api
         /// <summary>
         /// Unknown gender.
         /// </summary>
-		Unknown = default(int),
+		Unknown = 0,
 
         /// <summary>
         /// Male gender.
