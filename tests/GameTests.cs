@@ -1,8 +1,8 @@
 using System.Numerics;
 using Xunit;
 
-/// <summary>Each job run through player.exe as a user runs it.</summary>
-public class JobTests
+/// <summary>The game run through player.exe as a user runs it.</summary>
+public class GameTests
 {
 	[Fact]
 	public void TutorialGreetsANewPlayerThenFadesToMainScene()
